@@ -1,0 +1,69 @@
+using lorrevia.com.UCS.Central;
+using lorrevia.com.UCS.Monitor;
+
+namespace lorrevia.com.UCS.Common
+{
+    public class ErrorCondition_DBSpace
+    {
+        public static TBLErrorCondition_DBSpace GetErrorCondition(
+            TBLErrorCondition[] inTBLErrorConditions,
+            Bridge.Common.UTCDateTime inNow,
+            MNTDBSpace inMNTDBSpace)
+        {
+            return (TBLErrorCondition_DBSpace)ErrorConditionBase.GetErrorCondition(inTBLErrorConditions, inNow, inMNTDBSpace, doMatch_Key);
+        }
+        private static ErrorConditionBase.Match_ResultCode doMatch_Key(TBLErrorCondition inTBLErrorCondition, MNTBase inMNTBase)
+        {
+            TBLErrorCondition_DBSpace a = (TBLErrorCondition_DBSpace)inTBLErrorCondition;
+
+            if (string.IsNullOrEmpty(a.DBName))
+                return ErrorConditionBase.Match_ResultCode.Match_NotDefine;
+
+            MNTDBSpace b = (MNTDBSpace)inMNTBase;
+
+            if (string.Compare(a.DBName, b.DBName, true) == 0)
+                return ErrorConditionBase.Match_ResultCode.Match_Key;
+
+            return ErrorConditionBase.Match_ResultCode.Unmatch;
+        }
+        public static int Compare(TBLErrorCondition inX, TBLErrorCondition inY)
+        {
+            return ErrorConditionBase.Compare(inX, inY, doCompare_Key);
+        }
+        public static bool Duplicate(TBLErrorCondition[] inTBLErrorConditions, TBLErrorCondition inTBLErrorCondition)
+        {
+            return ErrorConditionBase.Duplicate(inTBLErrorConditions, inTBLErrorCondition, doCompare_Key);
+        }
+        private static int doCompare_Key(TBLErrorCondition inX, TBLErrorCondition inY)
+        {
+            TBLErrorCondition_DBSpace a = (TBLErrorCondition_DBSpace)inX;
+            TBLErrorCondition_DBSpace b = (TBLErrorCondition_DBSpace)inY;
+
+            if (string.IsNullOrEmpty(a.DBName))
+            {
+                if (string.IsNullOrEmpty(b.DBName))
+                    return 0;
+                return 1;
+            }
+
+            if (string.IsNullOrEmpty(b.DBName))
+                return -1;
+            return string.Compare(a.DBName, b.DBName, true);
+        }
+        public static bool CheckErrorConditionIsGood(TBLErrorCondition_DBSpace inTBLErrorCondition_DBSpace, MNTDBSpace inMNTDBSpace)
+        {
+            if (inTBLErrorCondition_DBSpace.FreeMinBytes != -1)
+            {
+                if (inTBLErrorCondition_DBSpace.FreeMinBytes > inMNTDBSpace.FreeSpaceBytes)
+                    return false;
+            }
+            if (inTBLErrorCondition_DBSpace.FreeMinPercent != -1)
+            {
+                if (inTBLErrorCondition_DBSpace.FreeMinPercent > inMNTDBSpace.FreeSpacePercent)
+                    return false;
+            }
+
+            return true;
+        }
+    }
+}
