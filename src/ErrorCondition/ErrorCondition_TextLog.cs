@@ -15,7 +15,7 @@ namespace lorrevia.com.UCS.Common
             UTCDateTime inNow,
             MNTTextLog inMNTTextLog)
         {
-            if (doCheckTextLogMonitorStatus(inFolderPathMatchVersion, inTBLErrorConditions_Node, inNow, inMNTTextLog) == MonitorStatusTypeCode.Warning) return MonitorStatusTypeCode.Warning;
+            if (doCheckTextLogMonitorStatus(inFolderPathMatchVersion, inTBLErrorConditions_Node, inNow, inMNTTextLog) == MonitorStatusTypeCode._300_Error) return MonitorStatusTypeCode._300_Error;
             return doCheckTextLogMonitorStatus(inFolderPathMatchVersion, inTBLErrorConditions_Owner, inNow, inMNTTextLog);
         }
         private static MonitorStatusTypeCode doCheckTextLogMonitorStatus(
@@ -37,10 +37,10 @@ namespace lorrevia.com.UCS.Common
                     cond.FileDescriptionPattern, cond.FileDescriptionIgnoreCase,
                     cond.TextPattern, cond.TextIgnoreCase))
                 {
-                    return MonitorStatusTypeCode.Warning;
+                    return MonitorStatusTypeCode._300_Error;
                 }
             }
-            return MonitorStatusTypeCode.OK;
+            return MonitorStatusTypeCode._100_Normality;
         }
         public static bool InterceptTextLog(
             FolderPathMatchVersionCode inFolderPathMatchVersion,
@@ -140,13 +140,13 @@ namespace lorrevia.com.UCS.Common
         private static string doGetFolderPathPattern_0105(string inFolderPathPattern, char inFolderSeparatorChar)
         {
             string folderSeparator = doGetFolderSeparatorPattren(inFolderSeparatorChar);
-            if (inFolderPathPattern.EndsWith(folderSeparator)) return inFolderPathPattern.Substring(0, inFolderPathPattern.Length - 2);
-            if (inFolderPathPattern.EndsWith(folderSeparator + @"$")) return inFolderPathPattern.Substring(0, inFolderPathPattern.Length - 3);
+            if (inFolderPathPattern.EndsWith(folderSeparator)) return inFolderPathPattern.Substring(0, inFolderPathPattern.Length - folderSeparator.Length);
+            if (inFolderPathPattern.EndsWith(folderSeparator + @"$")) return inFolderPathPattern.Substring(0, inFolderPathPattern.Length - folderSeparator.Length - 1);
             return inFolderPathPattern;
         }
         private static string doGetFolderSeparatorPattren(char inFolderSeparatorChar)
         {
-            if (inFolderSeparatorChar == System.IO.Path.DirectorySeparatorChar) return string.Concat(inFolderSeparatorChar.ToString(), inFolderSeparatorChar.ToString());
+            if (inFolderSeparatorChar == '\\') return string.Concat(inFolderSeparatorChar.ToString(), inFolderSeparatorChar.ToString());
             return inFolderSeparatorChar.ToString();
         }
         private static string doGetFolderPath_0105(string inFolderPath, char inFolderSeparatorChar)

@@ -218,7 +218,7 @@ namespace lorrevia.com.UCS.Common
                     if (b.NodeID == inTBLErrorCondition.NodeID)
                         return true;
                 }
-                else if (a == TBLErrorCondition.ErrorConditionLevelCode.SelectTag)
+                else if (a == TBLErrorCondition.ErrorConditionLevelCode.NodeGroup)
                 {
                     // judge SelectTags
                     if (b.MatchSelectTag(inTBLErrorCondition.SelectTags))

@@ -1,0 +1,9 @@
+namespace lorrevia.com.UCS.Monitor
+{
+    public class MNTPing : MNTBase
+    {
+        public string ForDisplayEndpoint { get; set; } = "";
+        public string ForUseEndpoint { get; set; } = "";
+        public long MinimumResponseTimeMilliSeconds { get; set; }
+    }
+}
