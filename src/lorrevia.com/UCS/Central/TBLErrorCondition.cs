@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
-using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Common;
 
 namespace lorrevia.com.UCS.Central
 {
     // One row of A11T: an error condition that a node's samples are judged against.
-    public abstract class TBLErrorCondition
+    public abstract class TBLErrorCondition : TBLErrorBase
     {
         // Ascending from the most specific: GetErrorCondition takes the first match.
         public enum ErrorConditionLevelCode
@@ -16,52 +15,17 @@ namespace lorrevia.com.UCS.Central
             Owner = 300,
         }
 
-        private const int c_CommonCount = 8;
+        public int ErrorConditionID { get { return ID; } set { ID = value; } }
+        public ErrorConditionTypeCode ErrorConditionType { get { return (ErrorConditionTypeCode)TypeCode; } set { TypeCode = (int)value; } }
+        public ErrorConditionLevelCode ErrorConditionLevel { get { return (ErrorConditionLevelCode)LevelCode; } set { LevelCode = (int)value; } }
 
-        public int ErrorConditionID { get; set; }
-        public ErrorConditionTypeCode ErrorConditionType { get; set; }
-        public ErrorConditionLevelCode ErrorConditionLevel { get; set; } = ErrorConditionLevelCode.Owner;
-        public string NodeID { get; set; } = "";
-        public bool IsEnable { get; set; } = true;
-        public UTCDateTime ServiceStartTime { get; set; } = new UTCDateTime(DateTime.MinValue);
-        public UTCDateTime ServiceEndTime { get; set; } = new UTCDateTime(DateTime.MaxValue);
-        public string[] SelectTags { get; set; } = new string[0];
-
-        // The type's own fields of the decoded string, for the subclass's constructor.
-        protected string[] Values { get; private set; }
-
-        protected TBLErrorCondition(ErrorConditionTypeCode inErrorConditionType)
+        protected TBLErrorCondition(ErrorConditionTypeCode inErrorConditionType) : base((int)inErrorConditionType)
         {
-            ErrorConditionType = inErrorConditionType;
         }
 
-        protected TBLErrorCondition(string inEncodeString)
+        protected TBLErrorCondition(string inEncodeString) : base(inEncodeString)
         {
-            string[] loFields = TBLEncoder.Decode(inEncodeString);
-
-            ErrorConditionID = TBLEncoder.ToInt(loFields[0]);
-            ErrorConditionType = (ErrorConditionTypeCode)TBLEncoder.ToInt(loFields[1]);
-            ErrorConditionLevel = (ErrorConditionLevelCode)TBLEncoder.ToInt(loFields[2]);
-            NodeID = loFields[3];
-            IsEnable = TBLEncoder.ToBool(loFields[4]);
-            ServiceStartTime = TBLEncoder.ToUTCDateTime(loFields[5]);
-            ServiceEndTime = TBLEncoder.ToUTCDateTime(loFields[6]);
-            SelectTags = TBLEncoder.Decode(loFields[7]);
-            Values = new string[loFields.Length - c_CommonCount];
-            Array.Copy(loFields, c_CommonCount, Values, 0, Values.Length);
         }
-
-        public string EncodeString
-        {
-            get
-            {
-                return TBLEncoder.Encode(
-                    new object[] { ErrorConditionID, ErrorConditionType, ErrorConditionLevel, NodeID, IsEnable, ServiceStartTime, ServiceEndTime, SelectTags },
-                    GetValues());
-            }
-        }
-
-        protected abstract object[] GetValues();
 
         public bool MatchSelectTag(string[] inSelectTags)
         {
