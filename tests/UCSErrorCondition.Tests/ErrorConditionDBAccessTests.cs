@@ -223,6 +223,18 @@ namespace lorrevia.com.UCS.Tests
         }
 
         [Fact]
+        public void TransactionOwner_DisposeRollsBackWhatWasNotCommitted()
+        {
+            using (UCSDBTransactionOwner loOwner = new UCSDBTransactionOwner(m_Connection))
+            {
+                using (DbCommand loCommand = loOwner.CreateCommand("Delete From A01T Where A01001 = 'n1'"))
+                    loCommand.ExecuteNonQuery();
+                Assert.Null(TBLDefineUp.GetTBLDefineUp(loOwner, "n1"));
+            }
+            Assert.Equal(11, TBLDefineUp.GetTBLDefineUp(new UCSDBConnectOwner(m_Connection), "n1").DefineNumber_ErrorCondition);
+        }
+
+        [Fact]
         public void GetErrorConditions_NodeIDWithQuote_FindsOnlyThatNode()
         {
             doExecute("Insert Into A01T Values ('o''brien', 31, 32)");
