@@ -6,7 +6,6 @@ namespace lorrevia.com.UCS.Central
     // One row of A01T: the define numbers that tell a node ("" for the owner) whether its copy is current.
     public class TBLDefineUp
     {
-        public string NodeID { get; set; } = "";
         public int DefineNumber_ErrorCondition { get; set; }
         public int DefineNumber_ErrorExcept { get; set; }
 
@@ -25,7 +24,6 @@ namespace lorrevia.com.UCS.Central
                         return null;
 
                     TBLDefineUp loTBLDefineUp = new TBLDefineUp();
-                    loTBLDefineUp.NodeID = inNodeID;
                     loTBLDefineUp.DefineNumber_ErrorCondition = Convert.ToInt32(loReader["A01002"]);
                     loTBLDefineUp.DefineNumber_ErrorExcept = Convert.ToInt32(loReader["A01003"]);
                     return loTBLDefineUp;

@@ -59,10 +59,23 @@ namespace lorrevia.com.UCS.Central
             return new UTCDateTime(DateTime.Parse(inField, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind));
         }
 
-        // Each row of A11T or A21T (by inPrefix) as the encoded string that the row classes decode.
-        internal static List<string> GetEncodeStrings(string inSQL, UCSDBConnectOwner inUCSDBConnectOwner, string inPrefix)
+        // True when every tag of inSelectTags is one of inOwnSelectTags.
+        internal static bool ContainsAll(string[] inOwnSelectTags, string[] inSelectTags)
+        {
+            foreach (string loSelectTag in inSelectTags)
+            {
+                if (Array.IndexOf(inOwnSelectTags, loSelectTag) < 0)
+                    return false;
+            }
+            return true;
+        }
+
+        // Each row of A11T or A21T (by inPrefix) as the encoded string that the row classes decode, with its type.
+        internal static List<string> GetEncodeStrings(string inSQL, UCSDBConnectOwner inUCSDBConnectOwner, string inPrefix, out List<int> outTypeCodes)
         {
             List<string> loResults = new List<string>();
+
+            outTypeCodes = new List<int>();
 
             using (DbCommand loCommand = inUCSDBConnectOwner.CreateCommand(inSQL))
             using (DbDataReader loReader = loCommand.ExecuteReader())
@@ -71,12 +84,15 @@ namespace lorrevia.com.UCS.Central
                 {
                     string loNodeID = Convert.ToString(loReader[inPrefix + "001"]);
                     object loSelectTags = loReader[inPrefix + "851"];
-                    // Node = 100, NodeGroup = 200, Owner = 300 in both level codes
-                    int loLevel = loNodeID.Length != 0 ? 100 : loSelectTags is DBNull ? 300 : 200;
+                    // the level codes of conditions and exceptions share their values
+                    TBLErrorCondition.ErrorConditionLevelCode loLevel = loNodeID.Length != 0 ? TBLErrorCondition.ErrorConditionLevelCode.Node
+                        : loSelectTags is DBNull ? TBLErrorCondition.ErrorConditionLevelCode.Owner : TBLErrorCondition.ErrorConditionLevelCode.NodeGroup;
+
+                    outTypeCodes.Add(Convert.ToInt32(loReader[inPrefix + "004"]));
 
                     loResults.Add(Encode(
                         new object[] {
-                            Convert.ToInt32(loReader[inPrefix + "003"]), Convert.ToInt32(loReader[inPrefix + "004"]), loLevel, loNodeID,
+                            Convert.ToInt32(loReader[inPrefix + "003"]), outTypeCodes[outTypeCodes.Count - 1], loLevel, loNodeID,
                             Convert.ToString(loReader[inPrefix + "002"]) == "1",
                             new UTCDateTime(loReader.GetDateTime(loReader.GetOrdinal(inPrefix + "005"))),
                             new UTCDateTime(loReader.GetDateTime(loReader.GetOrdinal(inPrefix + "006"))),

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using lorrevia.com.UCS.Common;
 
@@ -29,26 +28,24 @@ namespace lorrevia.com.UCS.Central
 
         public bool MatchSelectTag(string[] inSelectTags)
         {
-            foreach (string loSelectTag in inSelectTags)
-            {
-                if (Array.IndexOf(SelectTags, loSelectTag) < 0)
-                    return false;
-            }
-            return true;
+            return TBLEncoder.ContainsAll(SelectTags, inSelectTags);
         }
 
         public static TBLErrorCondition[] GetTBLErrorConditions(string inSQL, UCSDBConnectOwner inUCSDBConnectOwner)
         {
             List<TBLErrorCondition> loResults = new List<TBLErrorCondition>();
 
-            foreach (string loEncodeString in TBLEncoder.GetEncodeStrings(inSQL, inUCSDBConnectOwner, "A11"))
-                loResults.Add(doCreate(loEncodeString));
+            List<int> loTypeCodes;
+            List<string> loEncodeStrings = TBLEncoder.GetEncodeStrings(inSQL, inUCSDBConnectOwner, "A11", out loTypeCodes);
+
+            for (int i = 0; i < loEncodeStrings.Count; i++)
+                loResults.Add(doCreate((ErrorConditionTypeCode)loTypeCodes[i], loEncodeStrings[i]));
             return loResults.ToArray();
         }
 
-        private static TBLErrorCondition doCreate(string inEncodeString)
+        private static TBLErrorCondition doCreate(ErrorConditionTypeCode inErrorConditionType, string inEncodeString)
         {
-            switch ((ErrorConditionTypeCode)TBLEncoder.ToInt(TBLEncoder.Decode(inEncodeString)[1]))
+            switch (inErrorConditionType)
             {
                 case ErrorConditionTypeCode.EventLog: return new TBLErrorCondition_EventLog(inEncodeString);
                 case ErrorConditionTypeCode.TextLog:

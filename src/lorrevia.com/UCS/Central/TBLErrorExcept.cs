@@ -29,12 +29,15 @@ namespace lorrevia.com.UCS.Central
         {
             List<TBLErrorExcept> loResults = new List<TBLErrorExcept>();
 
-            foreach (string loEncodeString in TBLEncoder.GetEncodeStrings(inSQL, inUCSDBConnectOwner, "A21"))
+            List<int> loTypeCodes;
+            List<string> loEncodeStrings = TBLEncoder.GetEncodeStrings(inSQL, inUCSDBConnectOwner, "A21", out loTypeCodes);
+
+            for (int i = 0; i < loEncodeStrings.Count; i++)
             {
-                if ((ErrorExceptTypeCode)TBLEncoder.ToInt(TBLEncoder.Decode(loEncodeString)[1]) == ErrorExceptTypeCode.EventLog)
-                    loResults.Add(new TBLErrorExcept_EventLog(loEncodeString));
+                if ((ErrorExceptTypeCode)loTypeCodes[i] == ErrorExceptTypeCode.EventLog)
+                    loResults.Add(new TBLErrorExcept_EventLog(loEncodeStrings[i]));
                 else
-                    loResults.Add(new TBLErrorExcept_TextLog(loEncodeString));
+                    loResults.Add(new TBLErrorExcept_TextLog(loEncodeStrings[i]));
             }
             return loResults.ToArray();
         }

@@ -1,5 +1,3 @@
-using System;
-
 namespace lorrevia.com.UCS.Central
 {
     public class TBLNode
@@ -9,12 +7,7 @@ namespace lorrevia.com.UCS.Central
         // True when every tag of inSelectTags is one of this node's.
         public bool MatchSelectTag(string[] inSelectTags)
         {
-            foreach (string loSelectTag in inSelectTags)
-            {
-                if (Array.IndexOf(SelectTags, loSelectTag) < 0)
-                    return false;
-            }
-            return true;
+            return TBLEncoder.ContainsAll(SelectTags, inSelectTags);
         }
     }
 }
