@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using Xunit;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Central;
@@ -102,6 +103,31 @@ namespace lorrevia.com.UCS.Tests
             Assert.Equal(EventLogTypeCode.Warning, loEventLogRead.EntryType);
             Assert.Equal(1001, loEventLogRead.MessageID);
             Assert.Equal(loEventLogStrings[0], loEventLogRead.EncodeString);
+        }
+
+        [Fact]
+        public void AHolderThatDiedWithTheMutex_NeitherFailsNorBlocksTheNextSave()
+        {
+            // as a node program killed while it saves: the INI mutex is left unreleased
+            Thread loHolder = new Thread(() => new Mutex(false, "lorrevia.com.UCS.Common.INIDefineUp.Update").WaitOne());
+            loHolder.Start();
+            loHolder.Join();
+
+            Assert.True(INIDefineUp.Save_INIFileUploadNumber(5));
+
+            bool loTaken = false;
+            Thread loNext = new Thread(() =>
+            {
+                using (Mutex loMutex = new Mutex(false, "lorrevia.com.UCS.Common.INIDefineUp.Update"))
+                {
+                    loTaken = loMutex.WaitOne(5000);
+                    if (loTaken)
+                        loMutex.ReleaseMutex();
+                }
+            });
+            loNext.Start();
+            loNext.Join();
+            Assert.True(loTaken);
         }
 
         [Fact]

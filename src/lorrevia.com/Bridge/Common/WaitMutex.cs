@@ -11,7 +11,14 @@ namespace lorrevia.com.Bridge.Common
         public WaitMutex(string inName)
         {
             m_Mutex = new Mutex(false, inName);
-            m_Mutex.WaitOne();
+            try
+            {
+                m_Mutex.WaitOne();
+            }
+            catch (AbandonedMutexException)
+            {
+                // a holder that died without releasing it: the mutex is ours all the same
+            }
         }
 
         public void Dispose()
