@@ -109,7 +109,8 @@ namespace lorrevia.com.UCS.Tests
         public void AHolderThatDiedWithTheMutex_NeitherFailsNorBlocksTheNextSave()
         {
             // as a node program killed while it saves: the INI mutex is left unreleased
-            Thread loHolder = new Thread(() => new Mutex(false, "lorrevia.com.UCS.Common.INIDefineUp.Update").WaitOne());
+            string loMutexName = "lorrevia.com.UCS.Common.INIDefineUp.Update";
+            Thread loHolder = new Thread(() => new Mutex(false, loMutexName).WaitOne());
             loHolder.Start();
             loHolder.Join();
 
@@ -118,7 +119,7 @@ namespace lorrevia.com.UCS.Tests
             bool loTaken = false;
             Thread loNext = new Thread(() =>
             {
-                using (Mutex loMutex = new Mutex(false, "lorrevia.com.UCS.Common.INIDefineUp.Update"))
+                using (Mutex loMutex = new Mutex(false, loMutexName))
                 {
                     loTaken = loMutex.WaitOne(5000);
                     if (loTaken)
