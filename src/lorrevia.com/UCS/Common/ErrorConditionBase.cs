@@ -25,19 +25,19 @@ namespace lorrevia.com.UCS.Common
             MNTBase inMNTBase,
             Match_ConditionKey inMatch_ConditionKey)
         {
-            foreach (TBLErrorCondition a in inTBLErrorConditions)
+            foreach (TBLErrorCondition loTBLErrorCondition in inTBLErrorConditions)
             {
-                if (a.IsEnable == false)
+                if (loTBLErrorCondition.IsEnable == false)
                     continue;
 
-                if (a.ServiceStartTime.DateTime > inNow.DateTime)
+                if (loTBLErrorCondition.ServiceStartTime.DateTime > inNow.DateTime)
                     continue;
-                if (a.ServiceEndTime.DateTime < inNow.DateTime)
+                if (loTBLErrorCondition.ServiceEndTime.DateTime < inNow.DateTime)
                     continue;
 
-                if (inMatch_ConditionKey(a, inMNTBase) == Match_ResultCode.Unmatch)
+                if (inMatch_ConditionKey(loTBLErrorCondition, inMNTBase) == Match_ResultCode.Unmatch)
                     continue;
-                return a;
+                return loTBLErrorCondition;
             }
             return null;
         }
@@ -48,41 +48,41 @@ namespace lorrevia.com.UCS.Common
             Match_ConditionKey inMatch_ConditionKey,
             KeyFound inKeyFound)
         {
-            TBLErrorCondition w = null;
-            foreach (TBLErrorCondition a in inTBLErrorConditions)
+            TBLErrorCondition loTBLErrorCondition_NotDefine = null;
+            foreach (TBLErrorCondition loTBLErrorCondition in inTBLErrorConditions)
             {
-                if (a.IsEnable == false)
+                if (loTBLErrorCondition.IsEnable == false)
                     continue;
 
-                if (a.ServiceStartTime.DateTime > inNow.DateTime)
+                if (loTBLErrorCondition.ServiceStartTime.DateTime > inNow.DateTime)
                     continue;
-                if (a.ServiceEndTime.DateTime < inNow.DateTime)
+                if (loTBLErrorCondition.ServiceEndTime.DateTime < inNow.DateTime)
                     continue;
 
-                Match_ResultCode z = inMatch_ConditionKey(a, inMNTBase);
-                if (z == Match_ResultCode.Match_Key)
-                    return a;
-                if (z == Match_ResultCode.Match_NotDefine)
-                    w = a;
+                Match_ResultCode loMatch_Result = inMatch_ConditionKey(loTBLErrorCondition, inMNTBase);
+                if (loMatch_Result == Match_ResultCode.Match_Key)
+                    return loTBLErrorCondition;
+                if (loMatch_Result == Match_ResultCode.Match_NotDefine)
+                    loTBLErrorCondition_NotDefine = loTBLErrorCondition;
             }
 
-            return w;
+            return loTBLErrorCondition_NotDefine;
         }
         internal static int Compare(TBLErrorCondition inX, TBLErrorCondition inY, Compare_ConditionKey inCompare_Key)
         {
-            int a;
+            int loResult;
 
-            a = (int)inX.ErrorConditionLevel - (int)inY.ErrorConditionLevel;
-            if (a != 0)
-                return a;
+            loResult = (int)inX.ErrorConditionLevel - (int)inY.ErrorConditionLevel;
+            if (loResult != 0)
+                return loResult;
 
-            a = inCompare_Key(inX, inY);
-            if (a != 0)
-                return a;
+            loResult = inCompare_Key(inX, inY);
+            if (loResult != 0)
+                return loResult;
 
-            a = DateTime.Compare(inY.ServiceStartTime.DateTime, inX.ServiceStartTime.DateTime);
-            if (a != 0)
-                return a;
+            loResult = DateTime.Compare(inY.ServiceStartTime.DateTime, inX.ServiceStartTime.DateTime);
+            if (loResult != 0)
+                return loResult;
 
             if (inX.SelectTags.Length == 0)
             {
@@ -105,26 +105,26 @@ namespace lorrevia.com.UCS.Common
             Compare_ConditionKey inCompare_Key, 
             KeyFound inKeyFound)
         {
-            int a;
+            int loResult;
 
-            a = (int)inX.ErrorConditionLevel - (int)inY.ErrorConditionLevel;
-            if (a != 0)
-                return a;
+            loResult = (int)inX.ErrorConditionLevel - (int)inY.ErrorConditionLevel;
+            if (loResult != 0)
+                return loResult;
 
-            a = inCompare_Key(inX, inY);
-            if (a != 0)
-                return a;
+            loResult = inCompare_Key(inX, inY);
+            if (loResult != 0)
+                return loResult;
 
-            bool b = inKeyFound(inX);
+            bool loKeyFound = inKeyFound(inX);
 
-            if (b)
-                a = DateTime.Compare(inY.ServiceStartTime.DateTime, inX.ServiceStartTime.DateTime);
+            if (loKeyFound)
+                loResult = DateTime.Compare(inY.ServiceStartTime.DateTime, inX.ServiceStartTime.DateTime);
             else
-                a = DateTime.Compare(inX.ServiceStartTime.DateTime, inY.ServiceStartTime.DateTime);
-            if (a != 0)
-                return a;
+                loResult = DateTime.Compare(inX.ServiceStartTime.DateTime, inY.ServiceStartTime.DateTime);
+            if (loResult != 0)
+                return loResult;
 
-            if (b)
+            if (loKeyFound)
             {
                 if (inX.SelectTags.Length == 0)
                 {
@@ -162,17 +162,17 @@ namespace lorrevia.com.UCS.Common
 
         internal static int Compare(TBLErrorExcept inX, TBLErrorExcept inY, Compare_ExceptKey inCompare_Key)
         {
-            int a = (int)inX.ErrorConditionLevel - (int)inY.ErrorConditionLevel;
-            if (a != 0)
-                return a;
+            int loResult = (int)inX.ErrorConditionLevel - (int)inY.ErrorConditionLevel;
+            if (loResult != 0)
+                return loResult;
 
-            a = inCompare_Key(inX, inY);
-            if (a != 0)
-                return a;
+            loResult = inCompare_Key(inX, inY);
+            if (loResult != 0)
+                return loResult;
 
-            a = DateTime.Compare(inY.ServiceStartTime.DateTime, inX.ServiceStartTime.DateTime);
-            if (a != 0)
-                return a;
+            loResult = DateTime.Compare(inY.ServiceStartTime.DateTime, inX.ServiceStartTime.DateTime);
+            if (loResult != 0)
+                return loResult;
 
             if (inX.SelectTags.Length == 0)
             {
@@ -194,34 +194,34 @@ namespace lorrevia.com.UCS.Common
             if (inTBLErrorCondition.IsEnable == false)
                 return false;
 
-            TBLErrorCondition.ErrorConditionLevelCode a = inTBLErrorCondition.ErrorConditionLevel;
-            foreach (TBLErrorCondition b in inTBLErrorConditions)
+            TBLErrorCondition.ErrorConditionLevelCode loErrorConditionLevel = inTBLErrorCondition.ErrorConditionLevel;
+            foreach (TBLErrorCondition loTBLErrorCondition in inTBLErrorConditions)
             {
-                if (b.IsEnable == false)
+                if (loTBLErrorCondition.IsEnable == false)
                     continue;
-                if (b.ErrorConditionID == inTBLErrorCondition.ErrorConditionID)
+                if (loTBLErrorCondition.ErrorConditionID == inTBLErrorCondition.ErrorConditionID)
                     continue; // same
 
-                if (b.ErrorConditionLevel != a)
+                if (loTBLErrorCondition.ErrorConditionLevel != loErrorConditionLevel)
                     continue;
 
-                if (b.ServiceStartTime.DateTime > inTBLErrorCondition.ServiceEndTime.DateTime)
+                if (loTBLErrorCondition.ServiceStartTime.DateTime > inTBLErrorCondition.ServiceEndTime.DateTime)
                     continue;
-                if (b.ServiceEndTime.DateTime < inTBLErrorCondition.ServiceStartTime.DateTime)
-                    continue;
-
-                if (inCompare_Key(b, inTBLErrorCondition) != 0)
+                if (loTBLErrorCondition.ServiceEndTime.DateTime < inTBLErrorCondition.ServiceStartTime.DateTime)
                     continue;
 
-                if (a == TBLErrorCondition.ErrorConditionLevelCode.Node)
+                if (inCompare_Key(loTBLErrorCondition, inTBLErrorCondition) != 0)
+                    continue;
+
+                if (loErrorConditionLevel == TBLErrorCondition.ErrorConditionLevelCode.Node)
                 {
-                    if (b.NodeID == inTBLErrorCondition.NodeID)
+                    if (loTBLErrorCondition.NodeID == inTBLErrorCondition.NodeID)
                         return true;
                 }
-                else if (a == TBLErrorCondition.ErrorConditionLevelCode.NodeGroup)
+                else if (loErrorConditionLevel == TBLErrorCondition.ErrorConditionLevelCode.NodeGroup)
                 {
                     // judge SelectTags
-                    if (b.MatchSelectTag(inTBLErrorCondition.SelectTags))
+                    if (loTBLErrorCondition.MatchSelectTag(inTBLErrorCondition.SelectTags))
                         return true;
                 }
                 else
