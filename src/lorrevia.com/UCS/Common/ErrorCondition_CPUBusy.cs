@@ -21,11 +21,11 @@ namespace lorrevia.com.UCS.Common
         }
         private static ErrorConditionBase.Match_ResultCode doMatch_Key(TBLErrorCondition inTBLErrorCondition, MNTBase inMNTBase)
         {
-            TBLErrorCondition_CPUBusy a = (TBLErrorCondition_CPUBusy)inTBLErrorCondition;
+            TBLErrorCondition_CPUBusy loTBLErrorCondition_CPUBusy = (TBLErrorCondition_CPUBusy)inTBLErrorCondition;
 
-            if (string.IsNullOrEmpty(a.CPUName))
+            if (string.IsNullOrEmpty(loTBLErrorCondition_CPUBusy.CPUName))
                 return ErrorConditionBase.Match_ResultCode.Match_NotDefine;
-            if (((MNTCPUBusy)inMNTBase).CPUName == a.CPUName)
+            if (((MNTCPUBusy)inMNTBase).CPUName == loTBLErrorCondition_CPUBusy.CPUName)
                 return ErrorConditionBase.Match_ResultCode.Match_Key;
 
             return ErrorConditionBase.Match_ResultCode.Unmatch;
@@ -40,19 +40,19 @@ namespace lorrevia.com.UCS.Common
         }
         private static int doCompare_Key(TBLErrorCondition inX, TBLErrorCondition inY)
         {
-            TBLErrorCondition_CPUBusy a = (TBLErrorCondition_CPUBusy)inX;
-            TBLErrorCondition_CPUBusy b = (TBLErrorCondition_CPUBusy)inY;
+            TBLErrorCondition_CPUBusy loX = (TBLErrorCondition_CPUBusy)inX;
+            TBLErrorCondition_CPUBusy loY = (TBLErrorCondition_CPUBusy)inY;
 
-            if (string.IsNullOrEmpty(a.CPUName))
+            if (string.IsNullOrEmpty(loX.CPUName))
             {
-                if (string.IsNullOrEmpty(b.CPUName))
+                if (string.IsNullOrEmpty(loY.CPUName))
                     return 0;
                 return 1;
             }
 
-            if (string.IsNullOrEmpty(b.CPUName))
+            if (string.IsNullOrEmpty(loY.CPUName))
                 return -1;
-            return string.Compare(a.CPUName, b.CPUName, false);
+            return string.Compare(loX.CPUName, loY.CPUName, false);
         }
         public static bool KeyFound(TBLErrorCondition inTBLErrorCondition)
         {

@@ -14,10 +14,10 @@ namespace lorrevia.com.UCS.Common
         }
         private static ErrorConditionBase.Match_ResultCode doMatch_Key(TBLErrorCondition inTBLErrorCondition, MNTBase inMNTBase)
         {
-            TBLErrorCondition_Custom a = (TBLErrorCondition_Custom)inTBLErrorCondition;
-            MNTCustomBase b = (MNTCustomBase)inMNTBase;
+            TBLErrorCondition_Custom loTBLErrorCondition_Custom = (TBLErrorCondition_Custom)inTBLErrorCondition;
+            MNTCustomBase loMNTCustomBase = (MNTCustomBase)inMNTBase;
 
-            if (a.CustomWatchCD == b.CustomWatchCD)
+            if (loTBLErrorCondition_Custom.CustomWatchCD == loMNTCustomBase.CustomWatchCD)
                 return ErrorConditionBase.Match_ResultCode.Match_Key;
 
             return ErrorConditionBase.Match_ResultCode.Unmatch;
@@ -32,10 +32,10 @@ namespace lorrevia.com.UCS.Common
         }
         private static int doCompare_Key(TBLErrorCondition inX, TBLErrorCondition inY)
         {
-            TBLErrorCondition_Custom a = (TBLErrorCondition_Custom)inX;
-            TBLErrorCondition_Custom b = (TBLErrorCondition_Custom)inY;
+            TBLErrorCondition_Custom loX = (TBLErrorCondition_Custom)inX;
+            TBLErrorCondition_Custom loY = (TBLErrorCondition_Custom)inY;
 
-            return string.Compare(a.CustomWatchCD, b.CustomWatchCD, false);
+            return string.Compare(loX.CustomWatchCD, loY.CustomWatchCD, false);
         }
         public static bool CheckErrorConditionIsGood(TBLErrorCondition_Custom inTBLErrorCondition_Custom, MNTCustomBase inMNTCustomBase)
         {

@@ -14,14 +14,14 @@ namespace lorrevia.com.UCS.Common
         }
         private static ErrorConditionBase.Match_ResultCode doMatch_Key(TBLErrorCondition inTBLErrorCondition, MNTBase inMNTBase)
         {
-            TBLErrorCondition_DBSpace a = (TBLErrorCondition_DBSpace)inTBLErrorCondition;
+            TBLErrorCondition_DBSpace loTBLErrorCondition_DBSpace = (TBLErrorCondition_DBSpace)inTBLErrorCondition;
 
-            if (string.IsNullOrEmpty(a.DBName))
+            if (string.IsNullOrEmpty(loTBLErrorCondition_DBSpace.DBName))
                 return ErrorConditionBase.Match_ResultCode.Match_NotDefine;
 
-            MNTDBSpace b = (MNTDBSpace)inMNTBase;
+            MNTDBSpace loMNTDBSpace = (MNTDBSpace)inMNTBase;
 
-            if (string.Compare(a.DBName, b.DBName, true) == 0)
+            if (string.Compare(loTBLErrorCondition_DBSpace.DBName, loMNTDBSpace.DBName, true) == 0)
                 return ErrorConditionBase.Match_ResultCode.Match_Key;
 
             return ErrorConditionBase.Match_ResultCode.Unmatch;
@@ -36,19 +36,19 @@ namespace lorrevia.com.UCS.Common
         }
         private static int doCompare_Key(TBLErrorCondition inX, TBLErrorCondition inY)
         {
-            TBLErrorCondition_DBSpace a = (TBLErrorCondition_DBSpace)inX;
-            TBLErrorCondition_DBSpace b = (TBLErrorCondition_DBSpace)inY;
+            TBLErrorCondition_DBSpace loX = (TBLErrorCondition_DBSpace)inX;
+            TBLErrorCondition_DBSpace loY = (TBLErrorCondition_DBSpace)inY;
 
-            if (string.IsNullOrEmpty(a.DBName))
+            if (string.IsNullOrEmpty(loX.DBName))
             {
-                if (string.IsNullOrEmpty(b.DBName))
+                if (string.IsNullOrEmpty(loY.DBName))
                     return 0;
                 return 1;
             }
 
-            if (string.IsNullOrEmpty(b.DBName))
+            if (string.IsNullOrEmpty(loY.DBName))
                 return -1;
-            return string.Compare(a.DBName, b.DBName, true);
+            return string.Compare(loX.DBName, loY.DBName, true);
         }
         public static bool CheckErrorConditionIsGood(TBLErrorCondition_DBSpace inTBLErrorCondition_DBSpace, MNTDBSpace inMNTDBSpace)
         {

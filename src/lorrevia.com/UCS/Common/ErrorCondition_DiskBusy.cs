@@ -21,11 +21,11 @@ namespace lorrevia.com.UCS.Common
         }
         private static ErrorConditionBase.Match_ResultCode doMatch_Key(TBLErrorCondition inTBLErrorCondition, MNTBase inMNTBase)
         {
-            TBLErrorCondition_DiskBusy a = (TBLErrorCondition_DiskBusy)inTBLErrorCondition;
+            TBLErrorCondition_DiskBusy loTBLErrorCondition_DiskBusy = (TBLErrorCondition_DiskBusy)inTBLErrorCondition;
 
-            if (string.IsNullOrEmpty(a.DriveName))
+            if (string.IsNullOrEmpty(loTBLErrorCondition_DiskBusy.DriveName))
                 return ErrorConditionBase.Match_ResultCode.Match_NotDefine;
-            if (((MNTDiskBusy)inMNTBase).DriveName == a.DriveName)
+            if (((MNTDiskBusy)inMNTBase).DriveName == loTBLErrorCondition_DiskBusy.DriveName)
                 return ErrorConditionBase.Match_ResultCode.Match_Key;
 
             return ErrorConditionBase.Match_ResultCode.Unmatch;
@@ -40,19 +40,19 @@ namespace lorrevia.com.UCS.Common
         }
         private static int doCompare_Key(TBLErrorCondition inX, TBLErrorCondition inY)
         {
-            TBLErrorCondition_DiskBusy a = (TBLErrorCondition_DiskBusy)inX;
-            TBLErrorCondition_DiskBusy b = (TBLErrorCondition_DiskBusy)inY;
+            TBLErrorCondition_DiskBusy loX = (TBLErrorCondition_DiskBusy)inX;
+            TBLErrorCondition_DiskBusy loY = (TBLErrorCondition_DiskBusy)inY;
 
-            if (string.IsNullOrEmpty(a.DriveName))
+            if (string.IsNullOrEmpty(loX.DriveName))
             {
-                if (string.IsNullOrEmpty(b.DriveName))
+                if (string.IsNullOrEmpty(loY.DriveName))
                     return 0;
                 return 1;
             }
 
-            if (string.IsNullOrEmpty(b.DriveName))
+            if (string.IsNullOrEmpty(loY.DriveName))
                 return -1;
-            return string.Compare(a.DriveName, b.DriveName, false);
+            return string.Compare(loX.DriveName, loY.DriveName, false);
         }
         public static bool KeyFound(TBLErrorCondition inTBLErrorCondition)
         {
