@@ -1,5 +1,3 @@
-using System;
-using System.Linq;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Central;
 using lorrevia.com.UCS.Monitor;
@@ -24,18 +22,18 @@ namespace lorrevia.com.UCS.Common
             UTCDateTime inNow,
             MNTTextLog inMNTTextLog)
         {
-            foreach (TBLErrorCondition c in inTBLErrorConditions)
+            foreach (TBLErrorCondition loTBLErrorCondition in inTBLErrorConditions)
             {
-                if (!c.IsEnable) continue;
-                if (c.ServiceStartTime.DateTime > inNow.DateTime) continue;
-                if (c.ServiceEndTime.DateTime < inNow.DateTime) continue;
-                TBLErrorCondition_TextLog cond = (TBLErrorCondition_TextLog)c;
+                if (!loTBLErrorCondition.IsEnable) continue;
+                if (loTBLErrorCondition.ServiceStartTime.DateTime > inNow.DateTime) continue;
+                if (loTBLErrorCondition.ServiceEndTime.DateTime < inNow.DateTime) continue;
+                TBLErrorCondition_TextLog loTBLErrorCondition_TextLog = (TBLErrorCondition_TextLog)loTBLErrorCondition;
                 if (doCheckTextLog(
                     inMNTTextLog,
-                    cond.FolderPathPattern, cond.FolderPathIgnoreCase, inFolderPathMatchVersion,
-                    cond.FileNamePattern, cond.FileNameIgnoreCase,
-                    cond.FileDescriptionPattern, cond.FileDescriptionIgnoreCase,
-                    cond.TextPattern, cond.TextIgnoreCase))
+                    loTBLErrorCondition_TextLog.FolderPathPattern, loTBLErrorCondition_TextLog.FolderPathIgnoreCase, inFolderPathMatchVersion,
+                    loTBLErrorCondition_TextLog.FileNamePattern, loTBLErrorCondition_TextLog.FileNameIgnoreCase,
+                    loTBLErrorCondition_TextLog.FileDescriptionPattern, loTBLErrorCondition_TextLog.FileDescriptionIgnoreCase,
+                    loTBLErrorCondition_TextLog.TextPattern, loTBLErrorCondition_TextLog.TextIgnoreCase))
                 {
                     return MonitorStatusTypeCode._300_Error;
                 }
@@ -58,22 +56,22 @@ namespace lorrevia.com.UCS.Common
             UTCDateTime inNow,
             MNTTextLog inMNTTextLog)
         {
-            foreach (TBLErrorExcept c in inTBLErrorExcepts)
+            foreach (TBLErrorExcept loTBLErrorExcept in inTBLErrorExcepts)
             {
-                if (!c.IsEnable) continue;
-                if (c.ServiceStartTime.DateTime > inNow.DateTime) continue;
-                if (c.ServiceEndTime.DateTime < inNow.DateTime) continue;
-                TBLErrorExcept_TextLog except = (TBLErrorExcept_TextLog)c;
-                if (except.NodeID.Length != 0)
+                if (!loTBLErrorExcept.IsEnable) continue;
+                if (loTBLErrorExcept.ServiceStartTime.DateTime > inNow.DateTime) continue;
+                if (loTBLErrorExcept.ServiceEndTime.DateTime < inNow.DateTime) continue;
+                TBLErrorExcept_TextLog loTBLErrorExcept_TextLog = (TBLErrorExcept_TextLog)loTBLErrorExcept;
+                if (loTBLErrorExcept_TextLog.NodeID.Length != 0)
                 {
-                    if (except.NodeID != inMNTTextLog.NodeID) continue;
+                    if (loTBLErrorExcept_TextLog.NodeID != inMNTTextLog.NodeID) continue;
                 }
                 if (doCheckTextLog(
                     inMNTTextLog,
-                    except.FolderPathPattern, except.FolderPathIgnoreCase, inFolderPathMatchVersion,
-                    except.FileNamePattern, except.FileNameIgnoreCase,
-                    except.FileDescriptionPattern, except.FileDescriptionIgnoreCase,
-                    except.TextPattern, except.TextIgnoreCase))
+                    loTBLErrorExcept_TextLog.FolderPathPattern, loTBLErrorExcept_TextLog.FolderPathIgnoreCase, inFolderPathMatchVersion,
+                    loTBLErrorExcept_TextLog.FileNamePattern, loTBLErrorExcept_TextLog.FileNameIgnoreCase,
+                    loTBLErrorExcept_TextLog.FileDescriptionPattern, loTBLErrorExcept_TextLog.FileDescriptionIgnoreCase,
+                    loTBLErrorExcept_TextLog.TextPattern, loTBLErrorExcept_TextLog.TextIgnoreCase))
                 {
                     return true;
                 }
@@ -139,12 +137,12 @@ namespace lorrevia.com.UCS.Common
         }
         private static string doGetFolderPathPattern_0105(string inFolderPathPattern, char inFolderSeparatorChar)
         {
-            string folderSeparator = doGetFolderSeparatorPattren(inFolderSeparatorChar);
+            string folderSeparator = doGetFolderSeparatorPattern(inFolderSeparatorChar);
             if (inFolderPathPattern.EndsWith(folderSeparator)) return inFolderPathPattern.Substring(0, inFolderPathPattern.Length - folderSeparator.Length);
             if (inFolderPathPattern.EndsWith(folderSeparator + @"$")) return inFolderPathPattern.Substring(0, inFolderPathPattern.Length - folderSeparator.Length - 1);
             return inFolderPathPattern;
         }
-        private static string doGetFolderSeparatorPattren(char inFolderSeparatorChar)
+        private static string doGetFolderSeparatorPattern(char inFolderSeparatorChar)
         {
             if (inFolderSeparatorChar == '\\') return string.Concat(inFolderSeparatorChar.ToString(), inFolderSeparatorChar.ToString());
             return inFolderSeparatorChar.ToString();
@@ -183,7 +181,7 @@ namespace lorrevia.com.UCS.Common
             if (inFolderPathPattern[inFolderPathPattern.Length - 2] == inFolderSeparatorChar)
                 return inFolderPathPattern;
             return inFolderPathPattern.Substring(0, inFolderPathPattern.Length - 1) + 
-                doGetFolderSeparatorPattren(inFolderSeparatorChar) + @"$";
+                doGetFolderSeparatorPattern(inFolderSeparatorChar) + @"$";
         }
         private static string doGetFolderPath(
            string inFolderPath, char inFolderSeparatorChar)
@@ -208,14 +206,12 @@ namespace lorrevia.com.UCS.Common
                 return RegularExpressionWithTimeout.RegularExpressionResult.Success;
             string folderPathPattern = doGetFolderPathPattern(
                 inFolderPathPattern, inFolderSeparatorChar);
-            RegularExpressionWithTimeout regularExpressionWithTimeout
-                = new RegularExpressionWithTimeout(
-                    doGetFolderPath(inFolderPath, inFolderSeparatorChar), folderPathPattern, inIgnoreCase);
-            return regularExpressionWithTimeout.Check(inTimeoutMilliseconds);
+            return new RegularExpressionWithTimeout(
+                doGetFolderPath(inFolderPath, inFolderSeparatorChar), folderPathPattern, inIgnoreCase).Check(inTimeoutMilliseconds);
         }
         public static int Compare(TBLErrorCondition inX, TBLErrorCondition inY)
         {
-            return ErrorConditionBase.Compare(inX, inY, new ErrorConditionBase.Compare_ConditionKey(doCompare_Key));
+            return ErrorConditionBase.Compare(inX, inY, doCompare_Key);
         }
         private static int doCompare_Key(TBLErrorCondition inX, TBLErrorCondition inY)
         {
@@ -223,7 +219,7 @@ namespace lorrevia.com.UCS.Common
         }
         public static int Compare(TBLErrorExcept inX, TBLErrorExcept inY)
         {
-            return ErrorConditionBase.Compare(inX, inY, new ErrorConditionBase.Compare_ExceptKey(doCompare_Key));
+            return ErrorConditionBase.Compare(inX, inY, doCompare_Key);
         }
         private static int doCompare_Key(TBLErrorExcept inX, TBLErrorExcept inY)
         {

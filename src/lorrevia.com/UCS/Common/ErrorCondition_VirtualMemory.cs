@@ -15,7 +15,7 @@ namespace lorrevia.com.UCS.Common
                 inTBLErrorConditions,
                 inNow,
                 inMNTVirtualMemory,
-                new ErrorConditionBase.Match_ConditionKey(doMatch_Key));
+                doMatch_Key);
         }
         private static ErrorConditionBase.Match_ResultCode doMatch_Key(
             TBLErrorCondition inTBLErrorCondition,
@@ -25,11 +25,11 @@ namespace lorrevia.com.UCS.Common
         }
         public static int Compare(TBLErrorCondition inX, TBLErrorCondition inY)
         {
-            return ErrorConditionBase.Compare(inX, inY, new ErrorConditionBase.Compare_ConditionKey(doCompare_Key));
+            return ErrorConditionBase.Compare(inX, inY, doCompare_Key);
         }
         public static bool Duplicate(TBLErrorCondition[] inTBLErrorConditions, TBLErrorCondition inTBLErrorCondition)
         {
-            return ErrorConditionBase.Duplicate(inTBLErrorConditions, inTBLErrorCondition, new ErrorConditionBase.Compare_ConditionKey(doCompare_Key));
+            return ErrorConditionBase.Duplicate(inTBLErrorConditions, inTBLErrorCondition, doCompare_Key);
         }
         private static int doCompare_Key(TBLErrorCondition inX, TBLErrorCondition inY)
         {
