@@ -20,9 +20,9 @@ namespace lorrevia.com.UCS.Common
 				return ErrorConditionBase.Match_ResultCode.Match_NotDefine;
 			}
 
-			MNTProcess MNTProcess = (MNTProcess)inMNTBase;
+			MNTProcess mNTProcess = (MNTProcess)inMNTBase;
 
-			if( string.Compare( tBLErrorCondition_Process.ProcessName, MNTProcess.DisplayProcessName, false ) == 0 )
+			if( string.Compare( tBLErrorCondition_Process.ProcessName, mNTProcess.DisplayProcessName, false ) == 0 )
 			{
 				return ErrorConditionBase.Match_ResultCode.Match_Key;
 			}
