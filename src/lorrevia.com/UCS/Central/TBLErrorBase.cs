@@ -17,7 +17,7 @@ namespace lorrevia.com.UCS.Central
 
         protected int ID { get; set; }
         protected int TypeCode { get; set; }
-        protected int LevelCode { get; set; } = 300;
+        protected int LevelCode { get; set; } = (int)TBLErrorCondition.ErrorConditionLevelCode.Owner;
 
         // The type's own fields of the decoded string, for the subclass's constructor.
         protected string[] Values { get; private set; }
