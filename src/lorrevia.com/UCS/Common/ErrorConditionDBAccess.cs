@@ -145,7 +145,7 @@ namespace lorrevia.com.UCS.Common
 			List<TBLErrorCondition_TCPPort> loErrorConditions_TCPPort;
 			List<TBLErrorCondition_Process> loErrorConditions_Process;
 			List<TBLErrorCondition_DBSpace> loErrorConditions_DBSpace;
-			string loWhere;
+			string loSQL;
 
 			//レコードが多いときは、処理時間が長くなるので、TABLOCKXを使用している。
 			loErrorConditions_EventLog = new List<TBLErrorCondition_EventLog>();
@@ -163,12 +163,12 @@ namespace lorrevia.com.UCS.Common
 			loErrorConditions_DBSpace = new List<TBLErrorCondition_DBSpace>();
 
 			if (inNodeID.Length == 0) {
-				loWhere = "Select * From A11T with (TABLOCKX) Where A11001 = '' and A11851 is null and A11002 = '1'";
+				loSQL = "Select * From A11T with (TABLOCKX) Where A11001 = '' and A11851 is null and A11002 = '1'";
 			} else {
-				loWhere = string.Format("Select * From A11T with (TABLOCKX) Where (A11001 = '{0}' or (A11001 = '' and A11851 is not null)) and A11002 = '1'", inNodeID.Replace("'", "''"));
+				loSQL = string.Format("Select * From A11T with (TABLOCKX) Where (A11001 = '{0}' or (A11001 = '' and A11851 is not null)) and A11002 = '1'", inNodeID.Replace("'", "''"));
 			}
 
-			foreach (TBLErrorCondition loTBLErrorCondition in TBLErrorCondition.GetTBLErrorConditions(loWhere, inUCSDBTransactionOwner)) {
+			foreach (TBLErrorCondition loTBLErrorCondition in TBLErrorCondition.GetTBLErrorConditions(loSQL, inUCSDBTransactionOwner)) {
 				if (
 					loTBLErrorCondition.ErrorConditionLevel != TBLErrorCondition.ErrorConditionLevelCode.NodeGroup
 					|| inTBLNode.MatchSelectTag(loTBLErrorCondition.SelectTags)
@@ -429,19 +429,19 @@ namespace lorrevia.com.UCS.Common
 		{
 			List<TBLErrorExcept_EventLog> loErrorExcepts_EventLog;
 			List<TBLErrorExcept_TextLog> loErrorExcepts_TextLog;
-			string loWhere;
+			string loSQL;
 
 			//レコードが多いときは、処理時間が長くなるので、TABLOCKXを使用している。
 			loErrorExcepts_EventLog = new List<TBLErrorExcept_EventLog>();
 			loErrorExcepts_TextLog = new List<TBLErrorExcept_TextLog>();
 
 			if (inNodeID.Length == 0) {
-				loWhere = "Select * From A21T with (TABLOCKX) Where A21001 = '' and A21851 is null and A21002 = '1'";
+				loSQL = "Select * From A21T with (TABLOCKX) Where A21001 = '' and A21851 is null and A21002 = '1'";
 			} else {
-				loWhere = string.Format("Select * From A21T with (TABLOCKX) Where (A21001 = '{0}' or (A21001 = '' and A21851 is not null)) and A21002 = '1'", inNodeID.Replace("'", "''"));
+				loSQL = string.Format("Select * From A21T with (TABLOCKX) Where (A21001 = '{0}' or (A21001 = '' and A21851 is not null)) and A21002 = '1'", inNodeID.Replace("'", "''"));
 			}
 
-			foreach (TBLErrorExcept loTBLErrorExcept in TBLErrorExcept.GetTBLErrorExcepts(loWhere, inUCSDBTransactionOwner)) {
+			foreach (TBLErrorExcept loTBLErrorExcept in TBLErrorExcept.GetTBLErrorExcepts(loSQL, inUCSDBTransactionOwner)) {
 				if (
 					loTBLErrorExcept.ErrorConditionLevel != TBLErrorExcept.ErrorConditionLevelCode.NodeGroup
 					|| inTBLNode.MatchSelectTag(loTBLErrorExcept.SelectTags)
