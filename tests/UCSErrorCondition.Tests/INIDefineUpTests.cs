@@ -12,6 +12,7 @@ namespace lorrevia.com.UCS.Tests
     // INIDefineUp is static: every test that uses it stays in this class, so none run at once.
     public class INIDefineUpTests : IDisposable
     {
+        private const string c_MutexName = "lorrevia.com.UCS.Common.INIDefineUp.Update";
         private string m_FolderPath;
 
         public INIDefineUpTests()
@@ -109,8 +110,7 @@ namespace lorrevia.com.UCS.Tests
         public void AHolderThatDiedWithTheMutex_NeitherFailsNorBlocksTheNextSave()
         {
             // as a node program killed while it saves: the INI mutex is left unreleased
-            string loMutexName = "lorrevia.com.UCS.Common.INIDefineUp.Update";
-            Thread loHolder = new Thread(() => new Mutex(false, loMutexName).WaitOne());
+            Thread loHolder = new Thread(() => new Mutex(false, c_MutexName).WaitOne());
             loHolder.Start();
             loHolder.Join();
 
@@ -119,7 +119,7 @@ namespace lorrevia.com.UCS.Tests
             bool loTaken = false;
             Thread loNext = new Thread(() =>
             {
-                using (Mutex loMutex = new Mutex(false, loMutexName))
+                using (Mutex loMutex = new Mutex(false, c_MutexName))
                 {
                     loTaken = loMutex.WaitOne(5000);
                     if (loTaken)
@@ -147,7 +147,15 @@ namespace lorrevia.com.UCS.Tests
             Assert.Empty(INIDefineUp.TBLErrorConditions_Node_DiskSpace);
             Assert.False(loOther.Refresh());
 
-            INIDefineUp.Delete();
+            // another process's save holds the INI mutex: Delete waits for it
+            Thread loDelete = new Thread(INIDefineUp.Delete);
+            using (new WaitMutex(c_MutexName))
+            {
+                loDelete.Start();
+                Thread.Sleep(500);
+                Assert.True(File.Exists(Path.Combine(m_FolderPath, INIDefineUp.c_FileName)));
+            }
+            loDelete.Join();
             Assert.False(File.Exists(Path.Combine(m_FolderPath, INIDefineUp.c_FileName)));
             Assert.Equal(-1, INIDefineUp.DefineNumber_Node_ErrorCondition);
             Assert.Equal(-1, INIDefineUp.INIFileUploadNumber);
